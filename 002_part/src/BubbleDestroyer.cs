@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BubbleDestroyer : MonoBehaviour {
+
+	void OnTriggerEnter(Collider other){
+		if(other.gameObject.tag == "sope-sphere"){
+			Destroy (other.gameObject);
+			Soap._isSoap = false;
+		}
+	}
+}

@@ -1,0 +1,87 @@
+using UnityEngine;
+using System.Collections;
+
+public class EatManager : MonoBehaviour
+{
+	
+	[HideInInspector]
+	public float value;
+	public float incValue;
+	public float incSpeed;
+	public float decSpeed;
+	
+	public bool incValueCoroutineIsRunning;
+	public bool decValueCoroutineIsRunning;
+
+	public Coroutine IncValueCorutine;
+	public Coroutine DecValueCorutine;
+
+	private Coroutine incValueCoroutine;
+
+	public IEnumerator IncValue()
+	{
+		incValueCoroutineIsRunning = true;
+		// With i <= incValue the loop runs incValue+1 times, and once value reaches 100 the
+		// remaining iterations finish at once without waiting.
+		for(int i = 0; i <= incValue; i++)
+		{
+			if(value < 100)
+			{
+				value += 1;
+				// Each point of hunger gained gives 1 XP.
+				Managers.Level.addXp(1);
+
+				yield return new WaitForSeconds(incSpeed);
+			}
+		}
+		incValue = 0;
+		incValueCoroutineIsRunning = false;
+	}
+
+	public IEnumerator DecValue()
+	{
+		decValueCoroutineIsRunning = true;
+		while(value > 0)
+		{
+			value -= 1;
+			yield return new WaitForSeconds(decSpeed);
+		}
+		decValueCoroutineIsRunning = false;
+	}
+	
+	
+	public void IncEatValue(int incVal)
+	{
+		if(incValueCoroutine == null)
+		{
+			incValue = incVal;
+			incValueCoroutine = StartCoroutine(IncValue());
+		}
+		else
+		{
+			// Adding restarts the loop for the combined total; above 100 pending, further food is
+			// ignored.
+			if(incValue <= 100)
+			{
+				incValue += incVal ;
+				StopCoroutine(incValueCoroutine);
+				incValueCoroutine = null;
+				incValueCoroutine = StartCoroutine(IncValue());
+			}
+
+		}
+		// Ensures the decay coroutine is running after feeding.
+		if(!decValueCoroutineIsRunning)
+		{
+			DecEatValue();
+		}
+	}
+
+	public void DecEatValue()
+	{
+		if(!decValueCoroutineIsRunning)
+		{
+			StartCoroutine(DecValue()); 
+		}
+	}
+}

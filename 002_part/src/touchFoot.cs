@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class touchFoot : MonoBehaviour
+{
+    /// <summary>
+    /// Holds only a field; nothing here uses it.
+    /// </summary>
+    public GameObject SoapClones;
+}
