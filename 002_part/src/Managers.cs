@@ -8,6 +8,10 @@ using System.Collections.Generic;
 [RequireComponent(typeof(CoinManager))]
 [RequireComponent(typeof(RoomManager))]
 [RequireComponent(typeof(ArrangementManager))]
+[RequireComponent(typeof(InventoryManager))]
+[RequireComponent(typeof(FoodShelfManager))]
+[RequireComponent(typeof(PlayerManager))]
+[RequireComponent(typeof(NotificationManager))]
 
 public class Managers : MonoBehaviour
 {
@@ -19,6 +23,10 @@ public class Managers : MonoBehaviour
 	public static PrefsManager Prefs { get; private set; }
 	public static RoomManager Room { get; private set; }
 	public static ArrangementManager Arrangement { get; private set; }
+	public static InventoryManager Inventory { get; private set; }
+	public static FoodShelfManager FoodShelf { get; private set; }
+	public static PlayerManager Player { get; private set; }
+	public static NotificationManager Notification { get; private set; }
 	
 	//if there are additional managers I add them here
 
@@ -33,6 +41,10 @@ public class Managers : MonoBehaviour
 		Prefs = GetComponent<PrefsManager>();
 		Room = GetComponent<RoomManager>();
 		Arrangement = GetComponent<ArrangementManager>();
+		Inventory = GetComponent<InventoryManager>();
+		FoodShelf = GetComponent<FoodShelfManager>();
+		Player = GetComponent<PlayerManager>();
+		Notification = GetComponent<NotificationManager>();
 		
 		// Order matters: Prefs and Database must start before Coin and Level, because
 		// LevelManager.Startup reads Managers.Database.
@@ -43,6 +55,10 @@ public class Managers : MonoBehaviour
 		_startSequence.Add(Level);
 		_startSequence.Add(Room);
 		_startSequence.Add(Arrangement);
+		_startSequence.Add(Inventory);
+		_startSequence.Add(FoodShelf);
+		_startSequence.Add(Player);
+		_startSequence.Add(Notification);
 		
 		StartCoroutine(StartupManagers());
 	}
