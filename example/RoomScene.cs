@@ -100,8 +100,9 @@ public static class RoomScene
 		Make("ParticleCollider", typeof(Collider), typeof(ParticleCollider));
 
 		Make("MiniGames", typeof(MiniGames));
-		GameObject xylophone = Make("Ksilofon", typeof(ksilofon));
-		Get<Xylophone>(Make("Xylophone", typeof(Xylophone))).KsilofonObject = xylophone;
+		GameObject ksilofonObject = Make("Ksilofon", typeof(ksilofon));
+		Xylophone xylophone = Get<Xylophone>(Make("Xylophone", typeof(Xylophone)));
+		xylophone.KsilofonObject = ksilofonObject;
 		Make("Guitar", typeof(PlayGuitar));
 		Make("Stolica", typeof(Stolica));
 		Get<MicrophoneRepeat>(Make("MicrophoneRepeat", typeof(MicrophoneRepeat))).power = 2;
@@ -127,8 +128,10 @@ public static class RoomScene
 		Toggle sound = Get<MicControlC>(managers).isSoundOn;
 		sound.onValueChanged = on => Get<MicControlC>(managers).ToogleSound();
 
-		// What the scene keeps hidden: the settings panel, the xylophone and the soap's collider.
-		var hidden = new[] { room.SettingsPanel, xylophone, soap.soapCollider };
+		// What the scene keeps hidden until a script shows it.
+		var hidden = new[] { room.SettingsPanel, ksilofonObject, soap.soapCollider };
+		Get<LevelManager>(managers).levelUpCanvas.SetActive(false);
+		xylophone.KsilBack.SetActive(false);
 		foreach (GameObject go in scene.Where(g => !hidden.Contains(g))) go.SetActive(true);
 	}
 
