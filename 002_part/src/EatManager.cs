@@ -21,9 +21,9 @@ public class EatManager : MonoBehaviour
 	public IEnumerator IncValue()
 	{
 		incValueCoroutineIsRunning = true;
-		// With i <= incValue the loop runs incValue+1 times, and once value reaches 100 the
-		// remaining iterations finish at once without waiting.
-		for(int i = 0; i <= incValue; i++)
+		// The loop runs incValue times, and once value reaches 100 the remaining iterations finish
+		// at once without waiting.
+		for(int i = 0; i < incValue; i++)
 		{
 			if(value < 100)
 			{

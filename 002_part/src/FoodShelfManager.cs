@@ -137,7 +137,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
 
 				case 2:
 					foodShelf2 [_shelf2Cnt].GetComponent<Renderer> ().material.mainTexture = Resources.Load ("Textures/food/" + foodTypes [foodTypeIndex] + "/" + _food [i].ID, typeof(Texture)) as Texture;
-					foodShelf2 [_shelf1Cnt].GetComponent<MeshRenderer> ().enabled = true;
+					foodShelf2 [_shelf2Cnt].GetComponent<MeshRenderer> ().enabled = true;
 					foodShelf2 [_shelf2Cnt].GetComponent<BuyFood> ().food = new Food (
 						_food [i].ID,
 						_food [i].Title,
@@ -153,7 +153,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
 
 				case 3:
 					foodShelf3 [_shelf3Cnt].GetComponent<Renderer> ().material.mainTexture = Resources.Load ("Textures/food/" + foodTypes [foodTypeIndex] + "/" + _food [i].ID, typeof(Texture)) as Texture;
-					foodShelf3 [_shelf1Cnt].GetComponent<MeshRenderer> ().enabled = true;
+					foodShelf3 [_shelf3Cnt].GetComponent<MeshRenderer> ().enabled = true;
 					foodShelf3 [_shelf3Cnt].GetComponent<BuyFood> ().food = new Food (
 						_food [i].ID,
 						_food [i].Title,

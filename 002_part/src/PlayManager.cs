@@ -29,7 +29,7 @@ public class PlayManager : MonoBehaviour
 	{
 		incValueCoroutineIsRunning = true;
 
-		for(int i = 0; i <= incValue; i++)
+		for(int i = 0; i < incValue; i++)
 		{
 			if(value < 100)
 			{

@@ -93,9 +93,8 @@ public class PlayerManager : MonoBehaviour, IGameManager
 
 	int DateTimeNowInSec()
 	{
-		// Seconds counted from the start of the month, so a gap that crosses a month end comes out
-		// negative and raises the stats.
-		return (System.DateTime.Now.Second) + (System.DateTime.Now.Minute * 60) + (System.DateTime.Now.Hour * 3600) + (System.DateTime.Now.Day * 3600 * 24);
+		// Seconds counted from a fixed date, so a gap that crosses a month end stays positive.
+		return (int)(System.DateTime.Now - new System.DateTime(2000, 1, 1)).TotalSeconds;
 	}
 	
 	IEnumerator InitCo(float Time)

@@ -277,6 +277,11 @@ public class RoomManager : MonoBehaviour, IGameManager
         }
     }
 
+    public void QuitSettings()
+    {
+        SettingsPanel.SetActive(false);
+    }
+
     IEnumerator CloseSettings()
     {
         yield return new WaitForSeconds(0.2f);
