@@ -18,6 +18,26 @@ public abstract class Game : IDisposable
 		Console.SetOut(Out);
 		Engine.Reset();
 		Engine.PrefsFile = _prefsFile;
+		// A fresh process: the game's static fields as they are at launch.
+		adsUnity.No_ads = 0;
+		adsUnity.IMA_rewardVideo = false;
+		Stroksi.StrokaLevel = 0;
+		ShowerController._ShowerAttach = false;
+		ParticleCollider._ParticleCollider = false;
+		Loading.isFocus1 = false;
+		MicControlC.SoundSave = 0;
+		MiniGames.OpenMini = 0;
+	}
+
+	/// <summary>Quits, then starts again from the saved keys, after the optional change to them.</summary>
+	protected void Restart(System.Action whileStopped = null)
+	{
+		Do("quit");
+		whileStopped?.Invoke();
+		PlayerPrefs.Save();
+		Engine.Reset();
+		Engine.PrefsFile = _prefsFile;
+		Host = new Host();
 	}
 
 	/// <summary>Starts the game; the saved keys, if any, are set first.</summary>
@@ -35,7 +55,13 @@ public abstract class Game : IDisposable
 		foreach (string command in commands) Host.Execute(command);
 	}
 
+	protected bool Printed(string line) => Out.ToString().Contains(line);
+	protected void ClearOutput() => Out.GetStringBuilder().Clear();
+	protected static string Title => Text("GameManagers.itemTitle");
+	protected static string Texture(string name) => Get<MeshRenderer>(name).material.mainTexture?.name;
+	protected static int Coins => Managers.Coin.value;
 	protected static GameObject Obj(string name) => Host.Find(name);
+	protected static bool Active(string name) => Obj(name).activeSelf;
 	protected static T Get<T>(string name) => Obj(name).GetComponent<T>();
 	protected static string Text(string name) => Get<UnityEngine.UI.Text>(name)?.text ?? Get<TextMesh>(name).text;
 
