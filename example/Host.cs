@@ -27,6 +27,16 @@ public class Host
 	/// <summary>Runs one command; false once the game has quit.</summary>
 	public bool Execute(string line)
 	{
+		try { return Run(line); }
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is NullReferenceException || e is InvalidCastException)
+		{
+			Console.WriteLine("cannot run: " + line);
+			return true;
+		}
+	}
+
+	bool Run(string line)
+	{
 		string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return true;
 		GameObject go = w.Length > 1 ? Find(w[1]) : null;
