@@ -113,8 +113,7 @@ public class Host
 	// caller's direct call.
 	static void Send(GameObject go, string method, string[] args)
 	{
-		MethodInfo m = Engine.Components(go).Select(c => c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-			.FirstOrDefault(x => x != null && x.GetParameters().Length == args.Length);
+		MethodInfo m = Engine.Components(go).Select(c => Engine.Method(c.GetType(), method, args.Length)).FirstOrDefault(x => x != null);
 		object[] values = m == null ? args : args.Select((a, i) => Convert.ChangeType(a, m.GetParameters()[i].ParameterType, CultureInfo.InvariantCulture)).ToArray();
 		if (values.Length > 1 && m != null)
 			m.Invoke(m.IsStatic ? null : Engine.Components(go).First(c => m.DeclaringType.IsInstanceOfType(c)), values);

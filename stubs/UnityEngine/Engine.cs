@@ -86,7 +86,8 @@ namespace UnityEngine
 		private static IEnumerable<MonoBehaviour> Behaviours() => Active().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(Runs);
 		private static bool Runs(MonoBehaviour b) => !b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy;
 
-		internal static MethodInfo Method(Type type, string name, int argc)
+		/// <summary>The method of that name and parameter count, public or private, as messages find it.</summary>
+		public static MethodInfo Method(Type type, string name, int argc)
 		{
 			if (_methods.TryGetValue((type, name, argc), out MethodInfo found)) return found;
 			for (Type t = type; t != null && found == null; t = t.BaseType)
