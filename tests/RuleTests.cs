@@ -62,26 +62,37 @@ public class RuleTests : Game
 	}
 
 	[Fact]
-	public void ShelfLayoutForACategoryThatFillsTheFirstShelf()
+	public void EveryShownSlotAndRowLabelBelongsToTheShownCategory()
 	{
 		Start();
-		Do("send GameManagers NextShelf", "send GameManagers NextShelf");
-		string[] slots = { "shelf1-1", "shelf1-2", "shelf1-3", "shelf2-1", "shelf3-1" };
-		Assert.Equal(Enumerable.Range(1, 5).Select(i => "food-fast-food-" + i), slots.Select(Texture));
-		Assert.Equal(Enumerable.Range(1, 5).Select(i => "food-fast-food-" + i), slots.Select(s => Get<BuyFood>(s).food.ID));
-		Assert.All(slots, s => Assert.True(Get<MeshRenderer>(s).enabled));
+		FoodShelfManager shelves = Managers.FoodShelf;
+		foreach (string step in Enumerable.Repeat("NextShelf", 7).Concat(Enumerable.Repeat("PreviousShelf", 7)))
+		{
+			Do("send GameManagers " + step);
+			string type = Text("GameManagers.FoodTypeDisplay").ToLower().Replace(' ', '-');
+			foreach (int row in new[] { 1, 2, 3 })
+			{
+				Food[] shown = Enumerable.Range(1, 3).Select(i => "shelf" + row + "-" + i).Where(s => Get<MeshRenderer>(s).enabled).Select(s => Get<BuyFood>(s).food).ToArray();
+				Assert.NotEmpty(shown);
+				Assert.All(shown, f => Assert.StartsWith("food-" + type + "-", f.ID));
+				Assert.Contains(shown, f => Text("GameManagers.shelf" + row + "Price") == f.Price.ToString() && Text("GameManagers.shelf" + row + "Restors") == "+" + f.Restors + "%");
+			}
+		}
 	}
 
 	[Fact]
 	public void PotionsUseTheirOwnLayout()
 	{
-		Start();
+		Start(("coins", 500));
 		FoodShelfManager shelves = Managers.FoodShelf;
 		Do("send GameManagers PreviousShelf");
 		Assert.Equal(("Potions", "Potions"), (Text("GameManagers.FoodTypeDisplay"), shelves.Background.GetComponent<Renderer>().material.name));
 		Assert.False(shelves.ShelfPrice1.activeSelf || shelves.ShelfRestor3.activeSelf);
 		Assert.False(Get<MeshRenderer>("shelf2-3").enabled || Get<MeshRenderer>("shelf3-3").enabled);
 		Assert.Equal(new Vector3(-10.01f, 3.97f, -6.72f), shelves.EnergyPotion.transform.position);
+		Do("tap shelf1-3");
+		Assert.Equal(500, Coins);
+		Assert.False(PlayerPrefs.HasKey("_items"));
 		Do("send GameManagers NextShelf");
 		Assert.Equal(("Desserts", "BackStandard"), (Text("GameManagers.FoodTypeDisplay"), shelves.Background.GetComponent<Renderer>().material.name));
 		Assert.True(shelves.ShelfPrice1.activeSelf);
