@@ -49,6 +49,16 @@ public class RuleTests : Game
 	}
 
 	[Fact]
+	public void ClosingTheSplashRemovesTheItemsOfEveryLevelUpSinceTheLastClose()
+	{
+		Start();
+		Do("send GameManagers IncEatValue 15", "wait 1");
+		Assert.Equal(3, Managers.Level.level);
+		Do("send GameManagers ExitLevelUpSplash");
+		Assert.Empty(Obj("GameManagers.ItemsGroupe").transform);
+	}
+
+	[Fact]
 	public void FridgeSaveAndLoadFormat()
 	{
 		Start(("_items", "food-fruits-1*0*food-drinks-1*2*"));

@@ -33,6 +33,7 @@ public class LevelManager : MonoBehaviour, IGameManager
 		_xp = PlayerPrefs.GetFloat("xp", 0);
 		// This defaults to 0, so the very first XP gained always triggers a level-up.
 		_xpToLevelUp = PlayerPrefs.GetFloat("xpToLevelUp", 0);
+		_destroyOnExit = new List<GameObject>();
 
 		status = ManagerStatus.Started;
 	}
@@ -64,7 +65,6 @@ public class LevelManager : MonoBehaviour, IGameManager
 	{
 		if(level < _maxLevel-1)
 		{
-			_destroyOnExit = new List<GameObject>();
 			// Because level is 1-based, _levels[level] is the entry after the current one; these
 			// are the items it shows on the splash.
 			for(int i = 0; i < _levels[level].Items.Count; i++)
@@ -93,7 +93,7 @@ public class LevelManager : MonoBehaviour, IGameManager
 
 	public void ExitLevelUpSplash()
 	{
-		// This assumes levelUP has run first; before that, _destroyOnExit is null.
+		// Removes every item shown since the splash was last closed.
 		for(int i = 0; i < _destroyOnExit.Count; i++)
 		{
 			Destroy(_destroyOnExit[i]);
