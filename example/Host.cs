@@ -1,19 +1,28 @@
 // The host's part, which Unity and the phone play: it registers and builds the room scene, runs the
 // frames, reports focus, and takes a player's input (or the Android side's replies) as typed commands.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 
 public class Host
 {
 	private GameObject _pressed;
 
+	// What the phone's store lists for each product the game sells.
+	static readonly Dictionary<string, string> StorePrices = new Dictionary<string, string>
+	{
+		["art_1"] = "0.99 €", ["art_2"] = "1.99 €", ["art_3"] = "2.99 €", ["art_4"] = "3.99 €", ["art_5"] = "1.49 €",
+	};
+
 	/// <summary>Builds the room scene, runs the first frame and reports focus, as a phone's launch does.</summary>
 	public Host()
 	{
+		StandInStore.Prices = StorePrices;
 		Engine.Scenes[0] = RoomScene.Build;
 		RoomScene.Build();
 		Engine.Frame();
@@ -114,6 +123,8 @@ public class Host
 	static void Send(GameObject go, string method, string[] args)
 	{
 		MethodInfo m = Engine.Components(go).Select(c => Engine.Method(c.GetType(), method, args.Length)).FirstOrDefault(x => x != null);
+		// A UI button's OnClick can also call GameObject.SetActive directly.
+		if (m == null && method == "SetActive" && args.Length == 1) { go.SetActive(bool.Parse(args[0])); return; }
 		object[] values = m == null ? args : args.Select((a, i) => Convert.ChangeType(a, m.GetParameters()[i].ParameterType, CultureInfo.InvariantCulture)).ToArray();
 		if (values.Length > 1 && m != null)
 			m.Invoke(m.IsStatic ? null : Engine.Components(go).First(c => m.DeclaringType.IsInstanceOfType(c)), values);
@@ -124,19 +135,30 @@ public class Host
 	static void Show(GameObject go)
 	{
 		Transform t = go.transform;
-		Console.WriteLine(go.name + ": active " + go.activeSelf + ", tag " + go.tag + ", position " + t.position + ", scale " + t.localScale);
+		Console.WriteLine(go.name + ": active " + go.activeSelf + ", tag " + go.tag + ", position " + t.position + ", rotation " + Euler(t.rotation) + ", scale " + t.localScale);
 		foreach (Component c in Engine.Components(go))
 		{
 			string s = c is Text x ? "text: " + x.text
 				: c is TextMesh m ? "text: " + m.text
 				: c is Toggle o ? "toggle: " + o.isOn
-				: c is Renderer r ? "renderer: enabled " + r.enabled + ", texture " + r.material.mainTexture
+				: c is Renderer r ? "renderer: enabled " + r.enabled + ", texture " + r.material.mainTexture + ", color " + r.material.color
 				: c is Animator a ? "animator: state " + a.state + string.Concat(a.parameters.Select(p => ", " + p.Key + " " + p.Value))
 				: c is AudioSource u ? "audio: clip " + u.clip + ", playing " + u.isPlaying
 				: c is Rigidbody b ? "velocity: " + b.velocity
 				: null;
 			if (s != null) Console.WriteLine("  " + s);
 		}
+		if (Engine.Components(go).Any(c => Engine.Method(c.GetType(), "OnGUI", 0) != null))
+			foreach (string drawn in Engine.Drawn) Console.WriteLine("  drawn: " + drawn);
 		if (t.Cast<Transform>().Any()) Console.WriteLine("  children: " + string.Join(", ", t.Cast<Transform>().Select(k => k.name)));
+	}
+
+	// The rotation as Unity's Euler angles (around z, then x, then y), each 0 to 360.
+	static Vector3 Euler(Quaternion q)
+	{
+		double Deg(double radians) => (radians * 180 / Math.PI + 360) % 360;
+		return new Vector3((float)Deg(Math.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1))),
+			(float)Deg(Math.Atan2(2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y))),
+			(float)Deg(Math.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z))));
 	}
 }

@@ -22,10 +22,11 @@ public static class RoomScene
 		}
 		T Get<T>(GameObject go) => go.GetComponent<T>();
 
+		// Ads first: adsUnity.Awake reads "no_ads" before RoomManager.OnEnable asks for the banner.
+		GameObject ads = Make("Ads", typeof(adsUnity), typeof(Purchaser));
 		GameObject managers = Make("GameManagers", typeof(Managers), typeof(PlayManager), typeof(EatManager), typeof(Ui), typeof(Loading),
 			typeof(MicControlC), typeof(UISoundPlayer), typeof(BuyCoins), typeof(GameMiniMAnager), typeof(minigameList), typeof(test),
 			typeof(sakrijvidi), typeof(closewarderobeandarangmant), typeof(LightsManager));
-		GameObject ads = Make("Ads", typeof(adsUnity), typeof(Purchaser));
 		Make("Main Camera", typeof(Camera)).tag = "MainCamera";
 
 		PlayManager play = Get<PlayManager>(managers);
@@ -70,6 +71,7 @@ public static class RoomScene
 			typeof(Stroksi), typeof(RotateEyes), typeof(GymWorkOut), typeof(NovoGrebanje), typeof(StrokaTekstura));
 		Animator animator = Get<Animator>(character);
 		animator.AddBehaviour("panda", new PlayHii { tmp = character });
+		Get<StrokaTekstura>(character).Stroka = Get<MeshRenderer>(Make("Stroka", typeof(MeshRenderer))).material;
 		Get<CharacterSoundPlayer>(character).MusicLive = Get<AudioSource>(character);
 		Get<Stroksi>(character).DecSpeed = 60;
 		Get<PandaSmrdi>(character)._anim = animator;
@@ -115,6 +117,7 @@ public static class RoomScene
 		new GameObject("Image").AddComponent<Image>().transform.SetParent(uiItem.transform, false);
 		Get<LevelManager>(managers).UIItem = uiItem;
 
+		Make("ZZZ").tag = "ZZZ";
 		Make("destroyz", typeof(destroyz));
 		Make("Moving", typeof(Rigidbody), typeof(Moving));
 		Make("DemoScript", typeof(DemoScript));
@@ -132,6 +135,8 @@ public static class RoomScene
 		var hidden = new[] { room.SettingsPanel, ksilofonObject, soap.soapCollider };
 		Get<LevelManager>(managers).levelUpCanvas.SetActive(false);
 		xylophone.KsilBack.SetActive(false);
+		room.livingRoomArrangementCanvas.SetActive(false);
+		arrangement.exitArrangementButton.SetActive(false);
 		foreach (GameObject go in scene.Where(g => !hidden.Contains(g))) go.SetActive(true);
 	}
 

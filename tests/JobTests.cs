@@ -26,9 +26,9 @@ public class JobTests : Game
 	{
 		Start(("coins", 500), ("level", 2));
 		Do("send GameManagers EnterArangment", "wait 0.9");
-		Assert.False(Managers.Arrangement.isActiveArrangment);
+		Assert.False(Managers.Arrangement.isActiveArrangment || Managers.Room.currentArrangementCanvas.activeSelf || Managers.Arrangement.exitArrangementButton.activeSelf);
 		Do("wait 0.2", "send tv CicleItems");
-		Assert.True(Managers.Arrangement.isActiveArrangment);
+		Assert.True(Managers.Arrangement.isActiveArrangment && Managers.Room.currentArrangementCanvas.activeSelf && Managers.Arrangement.exitArrangementButton.activeSelf);
 		Assert.Equal(("Flat TV", "100", "2"), (Title, Text("GameManagers.itemPriceText"), Text("GameManagers.itemUnlockLevelText")));
 		Assert.Equal("tv-2(Clone)", Obj("tv").transform.Cast<Transform>().Single().name);
 		Assert.False(Active("GameManagers.lockImage"));
@@ -195,6 +195,7 @@ public class JobTests : Game
 	public void Job12_InAppPurchases()
 	{
 		Start(("coins", 10));
+		Assert.Equal("0.99 €", Text("price1"));
 		StandInStore.Current.ApproveNext();
 		Do("send Ads Buy1000");
 		Assert.Equal(210, Coins);
@@ -209,9 +210,8 @@ public class JobTests : Game
 		Assert.True(Printed("android: HideBanner()") && !Printed("ShowBanner"));
 		Do("send Ads RestorePurchases");
 		Assert.True(Printed("RestorePurchases FAIL. Not supported on this platform. Current = Android"));
-		StandInStore.Current.products.WithID("art_1").metadata.localizedPriceString = "0,99 EUR";
-		Do("send GameManagers LoadTest", "wait 0.1");
-		Assert.Equal("0,99 EUR", Text("price1"));
+		Restart(() => adsUnity.No_ads = 0);
+		Assert.False(Printed("ShowBanner"));
 	}
 
 	[Fact]
@@ -307,8 +307,7 @@ public class JobTests : Game
 		Assert.Equal(Managers.Room.PausePosition, Obj("Character").transform.position);
 		Do("send GameManagers NoQuit");
 		Assert.False(Managers.Room.OpenPause || Managers.Room.QuitPanel.activeSelf);
-		Obj("SettingsPanel").SetActive(true);
-		Do("key Escape", "wait 0.3");
+		Do("send SettingsPanel SetActive true", "key Escape", "wait 0.3");
 		Assert.False(Active("SettingsPanel") || Managers.Room.OpenPause);
 		Do("send GameManagers Quit");
 		Assert.True(Engine.QuitRequested);
@@ -375,9 +374,9 @@ public class JobTests : Game
 	public void Job21_Rooms()
 	{
 		Start();
-		new GameObject("zzz").tag = "ZZZ";
+		Assert.NotNull(Obj("ZZZ"));
 		Do("focus off");
-		Assert.Null(Obj("zzz"));
+		Assert.Null(Obj("ZZZ"));
 		Assert.Contains("lastLoadedRoom", File.ReadAllText(Engine.PrefsFile));
 		Do("key Escape", "focus on");
 		Assert.False(Managers.Room.GlobalAudioSource.isPlaying);

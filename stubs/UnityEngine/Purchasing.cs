@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's store (Unity Purchasing): a billing stand-in. It knows the products
-// it was given and answers every purchase unpaid; only a test's own call to ApproveNext grants one.
+// it was given, lists the prices the host hands it, and answers every purchase unpaid; only a test's
+// own call to ApproveNext grants one.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -76,7 +77,7 @@ namespace UnityEngine.Purchasing
 
 	public class ProductMetadata
 	{
-		/// <summary>Empty unless a test sets it.</summary>
+		/// <summary>The price the store lists for the product; empty when it lists none.</summary>
 		public string localizedPriceString { get; set; } = string.Empty;
 	}
 
@@ -105,6 +106,8 @@ namespace UnityEngine.Purchasing
 	{
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
+			foreach (Product p in builder.products)
+				if (StandInStore.Prices.TryGetValue(p.definition.id, out string price)) p.metadata.localizedPriceString = price;
 			StandInStore.Current = new StandInStore(listener, builder.products);
 			listener.OnInitialized(StandInStore.Current, StandInStore.Current);
 		}
@@ -115,6 +118,8 @@ namespace UnityEngine.Purchasing
 	public class StandInStore : IStoreController, IExtensionProvider, IAppleExtensions
 	{
 		public static StandInStore Current { get; internal set; }
+		/// <summary>The price listed for each product id, as the host hands it.</summary>
+		public static IDictionary<string, string> Prices { get; set; } = new Dictionary<string, string>();
 		private readonly IStoreListener _listener;
 		private bool _approveNext;
 
