@@ -75,7 +75,6 @@ public class RuleTests : Game
 	public void EveryShownSlotAndRowLabelBelongsToTheShownCategory()
 	{
 		Start();
-		FoodShelfManager shelves = Managers.FoodShelf;
 		foreach (string step in Enumerable.Repeat("NextShelf", 7).Concat(Enumerable.Repeat("PreviousShelf", 7)))
 		{
 			Do("send GameManagers " + step);
