@@ -16,9 +16,15 @@ public abstract class Game : IDisposable
 	protected Game()
 	{
 		Console.SetOut(Out);
+		Launch();
+	}
+
+	/// <summary>A fresh process: an empty engine on this test's keys, and the game's static fields as
+	/// they are at launch.</summary>
+	private void Launch()
+	{
 		Engine.Reset();
 		Engine.PrefsFile = _prefsFile;
-		// A fresh process: the game's static fields as they are at launch.
 		adsUnity.No_ads = 0;
 		adsUnity.IMA_rewardVideo = false;
 		Stroksi.StrokaLevel = 0;
@@ -35,8 +41,7 @@ public abstract class Game : IDisposable
 		Do("quit");
 		whileStopped?.Invoke();
 		PlayerPrefs.Save();
-		Engine.Reset();
-		Engine.PrefsFile = _prefsFile;
+		Launch();
 		Host = new Host();
 	}
 

@@ -210,7 +210,7 @@ public class JobTests : Game
 		Assert.True(Printed("android: HideBanner()") && !Printed("ShowBanner"));
 		Do("send Ads RestorePurchases");
 		Assert.True(Printed("RestorePurchases FAIL. Not supported on this platform. Current = Android"));
-		Restart(() => adsUnity.No_ads = 0);
+		Restart();
 		Assert.False(Printed("ShowBanner"));
 	}
 
