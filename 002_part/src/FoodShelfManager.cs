@@ -231,12 +231,12 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
 
 		while (_shelf2Cnt < foodShelf2.Length-1) {
 			_shelf2Cnt++;
-			foodShelf2 [_shelf1Cnt-1].GetComponent<MeshRenderer> ().enabled = false;
+			foodShelf2 [_shelf2Cnt-1].GetComponent<MeshRenderer> ().enabled = false;
 		}
 
 		while (_shelf3Cnt < foodShelf3.Length-1) {
 			_shelf3Cnt++;
-			foodShelf3 [_shelf1Cnt-1].GetComponent<MeshRenderer> ().enabled = false;
+			foodShelf3 [_shelf3Cnt-1].GetComponent<MeshRenderer> ().enabled = false;
 		}
 
 		// Shelf1
