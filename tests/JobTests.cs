@@ -13,7 +13,7 @@ public class JobTests : Game
 	{
 		Start(("coins", 70), ("level", 2), ("xp", 3f), ("xpToLevelUp", 30f));
 		Assert.Equal(70, Coins);
-		Assert.Equal(new[] { 0, 10, 30, 60 }, Managers.Database.GetLevelList().Select(l => l.Xp));
+		Assert.Equal(new[] { 5, 10, 30, 60 }, Managers.Database.GetLevelList().Select(l => l.Xp));
 		Assert.True(Printed("android: ShowBanner()"));
 		Do("send GameManagers addXp 27");
 		Assert.Equal((3, 170), (Managers.Level.level, Coins));
@@ -54,7 +54,7 @@ public class JobTests : Game
 		Start(("coins", 30));
 		Do("send Ads IzAS_OdgledaoVideo video");
 		Assert.Equal(130, Coins);
-		Do("send GameManagers addXp 1");
+		Do("send GameManagers addXp 5");
 		Assert.Equal(180, Coins);
 		Do("tap shelf1-2");
 		Assert.Equal(170, Coins);
@@ -66,7 +66,9 @@ public class JobTests : Game
 	public void Job04_XpAndLevels()
 	{
 		Start();
-		Do("send GameManagers IncPlayValue");
+		Do("send GameManagers IncPlayValue", "wait 0.3");
+		Assert.Equal(1, Managers.Level.level);
+		Do("wait 0.1");
 		Assert.Equal(2, Managers.Level.level);
 		Assert.True(Active("GameManagers.levelUpCanvas"));
 		Assert.Equal(("2", "50"), (Text("GameManagers.levelUpLevel"), Text("GameManagers.levelUpCoins")));
@@ -74,7 +76,7 @@ public class JobTests : Game
 		Assert.Equal(25, group.Cast<Transform>().Count());
 		Assert.Contains("Flat TV", group.Cast<Transform>().Select(i => i.FindChild("Text").GetComponent<Text>().text));
 		Do("wait 1");
-		Assert.Equal((2, 9f, 10f), (PlayerPrefs.GetInt("level"), PlayerPrefs.GetFloat("xp"), PlayerPrefs.GetFloat("xpToLevelUp")));
+		Assert.Equal((2, 5f, 10f), (PlayerPrefs.GetInt("level"), PlayerPrefs.GetFloat("xp"), PlayerPrefs.GetFloat("xpToLevelUp")));
 		Do("send GameManagers ExitLevelUpSplash");
 		Assert.Empty(group);
 	}
@@ -118,7 +120,7 @@ public class JobTests : Game
 		Assert.Equal(49f, eat.value);
 		Do("send GameManagers IncEatValue 25", "wait 3");
 		Assert.Equal(74f, eat.value);
-		Assert.Equal((3, 14f), (Managers.Level.level, PlayerPrefs.GetFloat("xp")));
+		Assert.Equal((3, 10f), (Managers.Level.level, PlayerPrefs.GetFloat("xp")));
 		Do("send GameManagers IncEatValue 40", "wait 5");
 		Assert.Equal(100f, eat.value);
 		Do("wait 60");

@@ -52,7 +52,7 @@ public class RuleTests : Game
 	public void ClosingTheSplashRemovesTheItemsOfEveryLevelUpSinceTheLastClose()
 	{
 		Start();
-		Do("send GameManagers IncEatValue 15", "wait 1");
+		Do("send GameManagers IncEatValue 15", "wait 1.5");
 		Assert.Equal(3, Managers.Level.level);
 		Do("send GameManagers ExitLevelUpSplash");
 		Assert.Empty(Obj("GameManagers.ItemsGroupe").transform);

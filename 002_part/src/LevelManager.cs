@@ -31,8 +31,8 @@ public class LevelManager : MonoBehaviour, IGameManager
 		_maxLevel = _levels.Count + 1;
 		level = PlayerPrefs.GetInt("level",1);
 		_xp = PlayerPrefs.GetFloat("xp", 0);
-		// This defaults to 0, so the very first XP gained always triggers a level-up.
-		_xpToLevelUp = PlayerPrefs.GetFloat("xpToLevelUp", 0);
+		// With no saved threshold, the current level's own requirement applies.
+		_xpToLevelUp = PlayerPrefs.GetFloat("xpToLevelUp", _levels[level - 1].Xp);
 		_destroyOnExit = new List<GameObject>();
 
 		status = ManagerStatus.Started;
