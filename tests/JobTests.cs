@@ -118,7 +118,7 @@ public class JobTests : Game
 		Start(("eatValue", 50f));
 		EatManager eat = Managers.Player.eat;
 		Assert.Equal(49f, eat.value);
-		Do("send GameManagers IncEatValue 25", "wait 3");
+		Do("send GameManagers IncEatValue 10", "wait 0.5", "send GameManagers IncEatValue 15", "wait 3");
 		Assert.Equal(74f, eat.value);
 		Assert.Equal((3, 10f), (Managers.Level.level, PlayerPrefs.GetFloat("xp")));
 		Do("send GameManagers IncEatValue 40", "wait 5");

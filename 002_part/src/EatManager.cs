@@ -21,10 +21,11 @@ public class EatManager : MonoBehaviour
 	public IEnumerator IncValue()
 	{
 		incValueCoroutineIsRunning = true;
-		// The loop runs incValue times, and once value reaches 100 the remaining iterations finish
-		// at once without waiting.
-		for(int i = 0; i < incValue; i++)
+		// The loop counts incValue down, so a restart goes on with what is still pending; once value
+		// reaches 100 the remaining iterations finish at once without waiting.
+		while(incValue > 0)
 		{
+			incValue -= 1;
 			if(value < 100)
 			{
 				value += 1;
@@ -59,8 +60,8 @@ public class EatManager : MonoBehaviour
 		}
 		else
 		{
-			// Adding restarts the loop for the combined total; above 100 pending, further food is
-			// ignored.
+			// Adding restarts the loop for what is still pending plus the new food; above 100
+			// pending, further food is ignored.
 			if(incValue <= 100)
 			{
 				incValue += incVal ;
