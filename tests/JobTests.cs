@@ -330,6 +330,9 @@ public class JobTests : Game
 		Do("key Escape", "wait 0.3");
 		Assert.False(Xylophone.IsOpenXyl || Active("Ksilofon") || Managers.Room.OpenPause);
 		Assert.True(xylophone.PlayerUI.activeSelf && Managers.Room.Volume.activeSelf);
+		Do("send Xylophone GoXyl", "wait 0.1", "key Escape", "wait 0.6");
+		Assert.False(Xylophone.IsOpenXyl || Active("Ksilofon") || Managers.Room.OpenPause);
+		Assert.True(xylophone.PlayerUI.activeSelf && Managers.Room.Volume.activeSelf);
 	}
 
 	[Fact]

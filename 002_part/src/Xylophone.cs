@@ -34,10 +34,11 @@ public class Xylophone : MonoBehaviour
     IEnumerator Xyli(float Vreme)
     {
         // The flag is set before the 0.5 second wait, so Escape during the wait already schedules
-        // a Quit.
+        // a Quit; once that Quit has cleared the flag, nothing is shown.
         IsOpenXyl = true;
         yield return new WaitForSeconds(0.2f);
         yield return new WaitForSeconds(0.3f);
+        if (!IsOpenXyl) yield break;
         KsilBack.SetActive(true);
         KsilofonObject.SetActive(true);
         PlayerUI.SetActive(false);
