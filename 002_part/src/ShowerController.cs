@@ -23,6 +23,8 @@ public class ShowerController : MonoBehaviour
 
     private Coroutine _retrunToStart;
 
+    private Coroutine _showerTry;
+
     private float _removeCNT;
 
     private AudioSource _showerSound;
@@ -41,6 +43,7 @@ public class ShowerController : MonoBehaviour
     
     void OnMouseDown()
     {
+        if (_retrunToStart != null) StopCoroutine(_retrunToStart);
         _showerSound.Play();
 
         emit.enableEmission = true;
@@ -73,9 +76,9 @@ public class ShowerController : MonoBehaviour
                 {
                     if (transform.position.x > -9.784821f)
                     {
-                        // Each hit starts its own 2 s timer. The first timer to finish clears the
-                        // flag, even if later hits are still pending.
-                        StartCoroutine(ShowerTry(2f));
+                        // Each hit restarts the 2 s timer, so the flag clears 2 s after the last hit.
+                        if (_showerTry != null) StopCoroutine(_showerTry);
+                        _showerTry = StartCoroutine(ShowerTry(2f));
 
                         Debug.Log("KreceSe");
 

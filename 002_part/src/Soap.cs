@@ -53,6 +53,7 @@ public class Soap : MonoBehaviour
 
     void OnMouseDown()
     {
+        if (_retrunToStart != null) StopCoroutine(_retrunToStart);
         _soapSound.Play();
 
         _screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
