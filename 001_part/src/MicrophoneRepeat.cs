@@ -15,14 +15,14 @@ public class MicrophoneRepeat : MonoBehaviour
 		audioClip = Microphone.Start(string.Empty, true, 1, 44100);
 		audioSource.clip = AudioClip.Create(string.Empty, 44100, 1, 44100, false, false);
 		audioSource.Play();
-		samples = new float[(audioClip.samples * audioClip.channels)];
+		samples = new float[audioClip.samples * audioClip.channels];
 	}
 
 	public virtual void Update()
 	{
 		// Each frame re-copies and rescales the entire one-second buffer from sample 0.
 		audioClip.GetData(samples, 0);
-		for (int index = 0; index < System.Linq.Enumerable.Count(samples); index++)
+		for (int index = 0; index < samples.Length; index++)
 		{
 			samples[index] = samples[index] * power;
 		}

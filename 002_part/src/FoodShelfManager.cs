@@ -86,7 +86,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
 	/// </summary>
 	public void AddFood(int foodTypeIndex) {
 
-		string title = foodTypes[foodTypeIndex].ToString();
+		string title = foodTypes[foodTypeIndex];
 
 		// Hyphenated types are shown as two capitalised words, e.g. "fast-food" becomes "Fast
 		// Food"; only the first hyphen's two parts are used.
@@ -103,7 +103,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
 
 		// The shelf texture path uses the raw type name, so Resources must contain
 		// Textures/food/<type>/<id> for each food.
-		_food = Managers.Database.GetFoodList((foodTypes[foodTypeIndex]));
+		_food = Managers.Database.GetFoodList(foodTypes[foodTypeIndex]);
 
 		for (int i = 0; i < _food.Count; i++) {
 

@@ -156,7 +156,7 @@ public class InventoryManager :MonoBehaviour, IGameManager
 						}
 						// The count shown is taken before RemoveItem, so a slot showing "2" leaves
 						// 1 in the dictionary.
-						foodContainers[j].count.text = (_items[items[j+_moveIndex]]).ToString();
+						foodContainers[j].count.text = _items[items[j+_moveIndex]].ToString();
 						
 						// Moving food into a slot takes one unit out of the stored count.
 						RemoveItem(items[j+_moveIndex]);

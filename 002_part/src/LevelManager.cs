@@ -72,7 +72,7 @@ public class LevelManager : MonoBehaviour, IGameManager
 				GameObject item = Instantiate(UIItem);
 				_UIItemText = item.transform.FindChild("Text").GetComponent<Text>();
 				_UIItemImage = item.transform.FindChild("Image").GetComponent<Image>();
-				_UIItemText.text = _levels[level].Items[i].Title.ToString();
+				_UIItemText.text = _levels[level].Items[i].Title;
 				item.transform.SetParent(ItemsGroupe.transform, false);
 				_destroyOnExit.Add(item);
 			}

@@ -63,12 +63,12 @@ public class adsUnity : MonoBehaviour {
 
 	int DateTimeNowInMin()
 	{
-		return (int)System.DateTime.Now.Minute*60;
+		return System.DateTime.Now.Minute*60;
 	}
 
 	int PressedTime()
 	{
-		return (int)System.DateTime.Now.Minute*60;
+		return System.DateTime.Now.Minute*60;
 	}
 
 	public void No_Ads() {
