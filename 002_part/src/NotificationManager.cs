@@ -41,12 +41,11 @@ public class NotificationManager : MonoBehaviour, IGameManager
 			// cleared; if every delay is at or below the threshold, the queue is kept.
 			if(oneKey > timeThreshold)
 			{
-				long notificationDelay = oneKey;
 				List<string> randomMessage = Managers.Database.GetStringValue("notification",_notifications[oneKey]);
 				// The queued string is a lookup key; the message text is picked at random from the
 				// database values under it.
 				string message = randomMessage[UnityEngine.Random.Range(0, randomMessage.Count)]; 
-				SandNotification(notificationDelay, message);
+				SandNotification(oneKey, message);
 				
 				_notifications.Clear();
 				return;

@@ -18,8 +18,6 @@ public class RotateEyes : MonoBehaviour
         // The gaze target is the point 50 units along the mouse ray.
         LookingMouse = Camera.main.ScreenPointToRay(Input.mousePosition).GetPoint(50);
 
-        Vector3 pupats = new Vector3(LookingMouse.x * 6, LookingMouse.y / 12, 32);
-
         // Only x and y follow the mouse; the z of 92 is fixed.
         lookingObj.LookAt(new Vector3(LookingMouse.x, LookingMouse.y, 92f));
     }  

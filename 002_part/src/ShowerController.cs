@@ -91,7 +91,7 @@ public class ShowerController : MonoBehaviour
 
                                 // Shrinks by scale times deltaTime. At 60 fps a scale of 1 drops
                                 // to about 0.983 per hit.
-                                item.transform.localScale -= new Vector3(item.transform.localScale.x, item.transform.localScale.y, item.transform.localScale.z) * Time.deltaTime;
+                                item.transform.localScale -= item.transform.localScale * Time.deltaTime;
 
                             }
 
