@@ -9,7 +9,7 @@ public class MicrophoneRepeat : MonoBehaviour
 	private AudioClip audioClip;
 	public virtual void Start()
 	{
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// Loops recording into a 1-second, 44100 Hz clip; the buffer is sized from this clip, so
 		// the playback clip below must match its length and channel count.
 		audioClip = Microphone.Start(string.Empty, true, 1, 44100);

@@ -90,7 +90,7 @@ public class Soap : MonoBehaviour
                         // the local scale is reset to 1 afterwards.
                         _tmpObj = Instantiate(soapSphere, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z - 0.5f), gameObject.transform.rotation) as GameObject;
                         _tmpObj.transform.parent = EmptySapun.transform;
-                        _tmpObj.transform.localScale = new Vector3(1, 1, 1);
+                        _tmpObj.transform.localScale = Vector3.one;
                         _sopeSpheres.Add(_tmpObj);
                         _isSoap = true;
                     }

@@ -32,7 +32,7 @@ public class fade : MonoBehaviour {
 
             // Shrinks 15 units per second on every axis; from a scale of 5 the object is removed
             // after about 0.2 seconds.
-            transform.localScale -= new Vector3(1, 1, 1) * Time.deltaTime * 15f;
+            transform.localScale -= Vector3.one * Time.deltaTime * 15f;
 
             // Only x is checked, so the object is destroyed once x drops below 2.
             if (transform.localScale.x < 2f)

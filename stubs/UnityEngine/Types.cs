@@ -131,6 +131,11 @@ namespace UnityEngine
 		public static ScreenOrientation orientation { get; set; }
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public class Camera : Behaviour
 	{
 		public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
