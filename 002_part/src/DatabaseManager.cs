@@ -134,17 +134,17 @@ public class DatabaseManager : MonoBehaviour, IGameManager
 		List<Item> tempList = new List<Item> ();
 
 		for (int i = 0; i < data.Count; i++) {
-			Item itemList = new Item (
+			Item item = new Item (
 				                data [i] ["id"].ToString (),
 				                data [i] ["title"].ToString (),
 				                (int)data [i] ["levelUnlock"],
 				                (int)data [i] ["price"],
 				                PlayerPrefs.HasKey (data [i] ["id"].ToString ()),
 			                    false);
-			tempList.Add (itemList);
+			tempList.Add (item);
 			// Every item is also kept in allItemsList, which GetLevelList scans to attach unlocks
 			// to levels.
-			allItemsList.Add (itemList);
+			allItemsList.Add (item);
 		}
 
 		return tempList;
@@ -316,15 +316,15 @@ public class DatabaseManager : MonoBehaviour, IGameManager
 		List<Food> tempList = new List<Food> ();
 
 		for (int i = 0; i < data.Count; i++) {
-			Food foodList = new Food (
+			Food food = new Food (
 				                        data [i] ["id"].ToString (), 
 				                        data [i] ["title"].ToString (),
 				                        (int)data [i] ["levelUnlock"],
 				                        (int)data [i] ["price"],
 				                        (int)data [i] ["restors"],
 				                        (int)data [i] ["shelf"]);
-			tempList.Add (foodList);
-			allFoodList.Add (foodList);
+			tempList.Add (food);
+			allFoodList.Add (food);
 		}
 
 		return tempList;

@@ -32,19 +32,19 @@ public class NotificationManager : MonoBehaviour, IGameManager
 
 	public void SendQueuedNotification()
 	{
-		List<long> notificatiotDelay = _notifications.Keys.ToList();
-		notificatiotDelay.Sort();
+		List<long> delays = _notifications.Keys.ToList();
+		delays.Sort();
 
-		foreach(long oneKey in notificatiotDelay)
+		foreach(long oneKey in delays)
 		{
 			// Only the shortest delay above timeThreshold is sent, and the whole queue is then
 			// cleared; if every delay is at or below the threshold, the queue is kept.
 			if(oneKey > timeThreshold)
 			{
-				List<string> randomMessage = Managers.Database.GetStringValue("notification",_notifications[oneKey]);
+				List<string> messages = Managers.Database.GetStringValue("notification",_notifications[oneKey]);
 				// The queued string is a lookup key; the message text is picked at random from the
 				// database values under it.
-				string message = randomMessage[UnityEngine.Random.Range(0, randomMessage.Count)]; 
+				string message = messages[UnityEngine.Random.Range(0, messages.Count)]; 
 				SandNotification(oneKey, message);
 				
 				_notifications.Clear();

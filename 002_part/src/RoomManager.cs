@@ -214,11 +214,11 @@ public class RoomManager : MonoBehaviour, IGameManager
     /// </summary>
     public void DestroyZEf()
     {
-        GameObject[] tmp = GameObject.FindGameObjectsWithTag("ZZZ");
+        GameObject[] zzzEffects = GameObject.FindGameObjectsWithTag("ZZZ");
 
-        if (tmp != null)
+        if (zzzEffects != null)
         {
-            foreach (var item in tmp)
+            foreach (var item in zzzEffects)
             {
                 Destroy(item);
             }

@@ -82,10 +82,10 @@ public class ShowerController : MonoBehaviour
 
                         Debug.Log("KreceSe");
 
-                        GameObject[] tmp = GameObject.FindGameObjectsWithTag("sope-sphere");
-                        if (tmp != null)
+                        GameObject[] soapSpheres = GameObject.FindGameObjectsWithTag("sope-sphere");
+                        if (soapSpheres != null)
                         {
-                            foreach (var item in tmp)
+                            foreach (var item in soapSpheres)
                             {
                                 item.GetComponent<Rigidbody>().AddForce(Random.Range(-0.2f, 0.2f), -0.8f, 0);
 

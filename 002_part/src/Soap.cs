@@ -33,7 +33,7 @@ public class Soap : MonoBehaviour
 
     private float _instantiateCNT;
 
-    private GameObject _tmpObj;
+    private GameObject _sphereClone;
 
     private AudioSource _soapSound;
 
@@ -88,10 +88,10 @@ public class Soap : MonoBehaviour
                     {
                         // Spawned 0.5 in front along z. Assigning parent keeps the world scale, so
                         // the local scale is reset to 1 afterwards.
-                        _tmpObj = Instantiate(soapSphere, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z - 0.5f), gameObject.transform.rotation) as GameObject;
-                        _tmpObj.transform.parent = EmptySapun.transform;
-                        _tmpObj.transform.localScale = Vector3.one;
-                        _sopeSpheres.Add(_tmpObj);
+                        _sphereClone = Instantiate(soapSphere, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z - 0.5f), gameObject.transform.rotation) as GameObject;
+                        _sphereClone.transform.parent = EmptySapun.transform;
+                        _sphereClone.transform.localScale = Vector3.one;
+                        _sopeSpheres.Add(_sphereClone);
                         _isSoap = true;
                     }
 
